@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Grids {
+
+	private WordGrid[] grids;
+
+
+	public Grids() {
+	}
+	
+}

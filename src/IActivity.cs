@@ -1,0 +1,8 @@
+/// <summary>
+/// Any activity reports the scene it is played in.
+/// </summary>
+public interface IActivity {
+	
+	string SceneName();
+
+}
