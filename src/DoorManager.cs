@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class DoorManager : MonoBehaviour {
 	
-	public Door door1;
-	public Door door2;
+	public Doors door1;
+	public Doors door2;
 	
 	/// <summary>
 	/// Any collider entering opens whichever doors are assigned; unassigned ones are skipped.
 	/// </summary>
 	private void OnTriggerEnter(){
 		if(door1!=null)
-			door1.OpenDoor();
+			StartCoroutine(door1.OpenDoor());
 		if(door2!=null)
-			door2.OpenDoor();
+			StartCoroutine(door2.OpenDoor());
 	}
 }
