@@ -29,6 +29,9 @@ namespace UnityEngine
 			go.kept = true;
 		}
 
+		/// <summary>The live components of that type, on active objects.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component { return Host.Live<T>().ToArray(); }
+
 		/// <summary>Clones the original's whole object; returns the clone's counterpart of the original.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
@@ -57,9 +60,11 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
-		public T AddComponent<T>() where T : Component
+		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+		public Component AddComponent(Type componentType)
 		{
-			var c = (T)Activator.CreateInstance(typeof(T));
+			var c = (Component)Activator.CreateInstance(componentType);
 			c.gameObject = this;
 			components.Add(c);
 			Host.Added(c);
@@ -68,10 +73,17 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
+			T[] all = GetComponents<T>();
+			return all.Length > 0 ? all[0] : default(T);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			var found = new List<T>();
 			foreach (Component c in components)
 				if (c is T t && !c.destroyed)
-					return t;
-			return default(T);
+					found.Add(t);
+			return found.ToArray();
 		}
 
 		public void SetActive(bool value)
