@@ -17,7 +17,7 @@ public abstract class GameTest : IDisposable
 
 	protected GameTest()
 	{
-		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "wordsearch-tests-playerprefs.txt");
+		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "wordsearch-tests-" + Environment.ProcessId + ".txt");
 		PlayerPrefs.DeleteAll();
 		Console.SetOut(printed);
 		Scenes.Register();
