@@ -873,6 +873,8 @@ public class MainGameScript : MonoBehaviour {
                     
                     // Reached for any match, including a word that was already solved. It ends the
                     // drag, so a later move of the same finger starts nothing new.
+                    forward.Remove(0, forward.Length);
+                    backward.Remove(0, backward.Length);
                     pointerId = -1;
 					ResetPoints();
 					selecting = false;
