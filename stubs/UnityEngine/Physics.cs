@@ -105,11 +105,10 @@ namespace UnityEngine
 
 	public sealed class Rigidbody2D : Component
 	{
-		public float mass = 1;
 		public Vector2 velocity;
 
-		/// <summary>A force for this frame's step: velocity grows by force / mass times the step.</summary>
-		public void AddForce(Vector2 force) { velocity = velocity + force * (Time.deltaTime / mass); }
+		/// <summary>A force for this frame's step: a body of mass 1 gains force times the step in velocity.</summary>
+		public void AddForce(Vector2 force) { velocity = velocity + force * Time.deltaTime; }
 	}
 
 	public static class Physics
