@@ -142,6 +142,8 @@ public class GameControl : MonoBehaviour {
 	}
 	
 	public void ResetLevels() {
+		currentSubActivity = 0;
+		Save();
 	}
 	
 	public void Load() {

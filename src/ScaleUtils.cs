@@ -26,18 +26,17 @@ public class ScaleUtils : MonoBehaviour {
 	}
 
 	public static float GetVerticalSpeedScale () {
-		// Both operands are integers, so the result is truncated: a 1280 px wide screen gives 1,
-		// not 1.5.
-		return (1920 / Screen.width);
+		// 1920 over the width, as a fraction: a 1280 px wide screen gives 1.5.
+		return (1920f / Screen.width);
 	}
 	
 	public static float GetHorizontalScale () {
-		// Integer division again: 720 / 480 gives 1, and widths below 480 give 0.
-		return (Screen.width / 480);
+		// A fraction: a 720 px wide screen gives 1.5.
+		return (Screen.width / 480f);
 	}
 	
 	public static float GetVerticalScale () {
-		return (Screen.height / 320);
+		return (Screen.height / 320f);
 	}
 	
 	public static float GetSpeedScale (Camera cam) {

@@ -328,10 +328,18 @@ public class SightWords
                 return "in";
             case Words.is_x:
                 return "is";
+            case Words.long_x:
+                return "long";
+            case Words.new_x:
+                return "new";
             case Words.out_x:
                 return "out";
             case Words.this_x:
                 return "this";
+            case Words.try_x:
+                return "try";
+            case Words.while_x:
+                return "while";
 			default : 
 				return word.ToString();
         }
@@ -720,6 +728,7 @@ public class SightWords
             }
 
             randList[index] = listOne[i];
+            occupied[index] = true;
         }
 
         bool[] used = new bool[listTwo.Length];
@@ -736,6 +745,8 @@ public class SightWords
                 randIndex = Random.Range(0, randList.Length);
 
             randList[randIndex] = listTwo[listTwoIndex];
+            used[listTwoIndex] = true;
+            occupied[randIndex] = true;
         }
 
         return randList;

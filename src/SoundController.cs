@@ -227,17 +227,10 @@ public class SoundController : MonoBehaviour
 
 	public void PlaySound(string word)
 	{
-		switch (word)
-		{
-		case "abalone":
-			break;
-		case "anemone":
-			break;
-		case "angel":
-			break;
-		default:
-			break;
-		}
+		// The clip is the field named after the word; a word with no field plays nothing.
+		System.Reflection.FieldInfo clip = GetType().GetField(word);
+		if (clip != null)
+			AudioSource.PlayClipAtPoint((AudioClip)clip.GetValue(this), transform.position);
 	}
 
 }

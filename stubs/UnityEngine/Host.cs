@@ -45,7 +45,6 @@ namespace UnityEngine
 			doomed.Clear();
 			Physics.Clear();
 			Axes.Clear();
-			Vectrosity.VectorLine.drawnLines.Clear();
 			frameCount = 0;
 			touches = new Touch[0];
 			pendingScene = null;
@@ -120,6 +119,8 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray())
 				if (!go.kept)
 					DestroyNow(go);
+			// The lines are drawn in the scene and go with it.
+			Vectrosity.VectorLine.drawnLines.Clear();
 			Application.loadedLevelName = scene;
 			Console.WriteLine("scene: " + scene);
 			building = new List<GameObject>();
