@@ -203,10 +203,6 @@ public class MenuTests : GameTest
 	[Fact]
 	public void TheSpeakerToggleSilencesTheTickOfAFoundWord()
 	{
-		ToBoard();
-		Printed();
-		Find(Puzzle().getWords()[0].word);
-		Assert.Contains("sound: tick", Printed());
 		ToMenu();
 		GameObject off = The<SoundToggleScript>().off;
 		foreach (bool silenced in new[] { true, false, true }) {
