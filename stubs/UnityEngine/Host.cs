@@ -64,7 +64,7 @@ namespace UnityEngine
 			Physics.Step();
 			foreach (Touch t in touches)
 				if (t.phase == TouchPhase.Began && Camera.main) {
-					Collider hit = Physics.Nearest(Camera.main.ScreenPointToRay(t.position), true, out _);
+					Collider hit = Physics.Nearest(Camera.main.ScreenPointToRay(t.position), true);
 					if (hit)
 						hit.gameObject.SendMessage("OnMouseDown");
 				}

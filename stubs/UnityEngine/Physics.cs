@@ -16,7 +16,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	public abstract class Collider : Behaviour
@@ -116,15 +115,14 @@ namespace UnityEngine
 		/// <summary>The nearest enabled 3D collider that the ray meets.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			float distance;
-			hitInfo = new RaycastHit { collider = Nearest(ray, false, out distance), distance = distance };
+			hitInfo = new RaycastHit { collider = Nearest(ray, false) };
 			return hitInfo.collider;
 		}
 
-		internal static Collider Nearest(Ray ray, bool flatToo, out float distance)
+		internal static Collider Nearest(Ray ray, bool flatToo)
 		{
 			Collider nearest = null;
-			distance = float.MaxValue;
+			float distance = float.MaxValue;
 			foreach (Collider c in Host.Live<Collider>()) {
 				float? t = flatToo || !(c is Collider2D) ? c.Hit(ray) : null;
 				if (t.HasValue && t.Value < distance) {
