@@ -34,7 +34,7 @@ public class DynamicText : MonoBehaviour
 				longest = System.Math.Max(longest, line.Length);
 			Vector3 box = new Vector3(longest * size * 0.5f, lines.Length * size, 0);
 			Vector3 center = transform.position;
-			center.x += alignment == TextAlignment.Left ? box.x / 2 : alignment == TextAlignment.Right ? -box.x / 2 : 0;
+			center.x += alignment == TextAlignment.Left ? box.x / 2 : 0;
 			return new Bounds(center, box);
 		}
 	}

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAlignment { Left, Center }
 
 	public class Texture : Object { }
 	public sealed class Texture2D : Texture { }

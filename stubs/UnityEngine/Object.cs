@@ -117,7 +117,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 
 		internal Component Copy() { return (Component)MemberwiseClone(); }
 	}

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace Vectrosity
 {
 	public enum EndCap { Mirror }
-	public enum LineType { Continuous, Discrete }
-	public enum Joins { None, Weld }
+	public enum LineType { Discrete }
+	public enum Joins { Weld }
 
 	public class VectorLine
 	{
