@@ -65,7 +65,7 @@ public static class Scenes
 		Camera cam = MakeCamera(-10);
 		Make("MainMenu", typeof(global::MainMenu));
 		GameObject title = Make("TitleText", typeof(DynamicText), typeof(TitleText));
-		title.GetComponent<DynamicText>().SetText("Space Word Search");
+		title.GetComponent<DynamicText>().SetText("Word Search");
 		title.GetComponent<TitleText>().cam = cam;
 		Button("Play", typeof(PlayButtonScript)).GetComponent<PlayButtonScript>().cam = cam;
 		Button("buy", typeof(MoreButton)).AddComponent<DynamicText>();
