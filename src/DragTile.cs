@@ -252,16 +252,17 @@ public class DragTile : MonoBehaviour {
 			// Each half takes time/2 seconds; with time 1, rate is 2, so it grows for 0.5 s and
 			// shrinks for 0.5 s.
 			float rate = 1.0f/(time/2.0f);
-			// The rect is copied from the cached inset, and only width and height change, so the
-			// tile grows from its lower-left corner, not from its centre.
-			Rect tmpInset = inset;
+			// The rect is copied from the tile's current inset, and only width and height change, so
+			// the tile grows from its lower-left corner, not from its centre, and back to its size.
+			Rect origInset = tile.pixelInset;
+			Rect tmpInset = origInset;
 			
 			float i = 0.0f;
 			while (i < 1.0f) {
 				i += Time.deltaTime * rate;
 				currentSize = Mathf.Lerp(origSize, targetSize, i);
-				tmpInset.width = currentSize;
-				tmpInset.height = currentSize;
+				tmpInset.width = origInset.width * currentSize / origSize;
+				tmpInset.height = origInset.height * currentSize / origSize;
 				tile.pixelInset = tmpInset;
 				text.fontSize=(int)currentSize;
 				yield return null;
@@ -271,8 +272,8 @@ public class DragTile : MonoBehaviour {
 			while (i < 1.0f) {
 				i += Time.deltaTime * rate;
 				currentSize = Mathf.Lerp(targetSize, origSize, i);
-				tmpInset.width = currentSize;
-				tmpInset.height = currentSize;
+				tmpInset.width = origInset.width * currentSize / origSize;
+				tmpInset.height = origInset.height * currentSize / origSize;
 				tile.pixelInset = tmpInset;
 				text.fontSize=(int)currentSize;
 				yield return null;
@@ -315,9 +316,8 @@ public class DragTile : MonoBehaviour {
 					text.pixelOffset = inset.center; 
 
 					break;
-				} else if(t.fingerId==fingerId && t.phase==TouchPhase.Ended) {
-					// A touch in the Canceled phase is not handled here, so the tile would stay
-					// tied to that finger id.
+				} else if(t.fingerId==fingerId && (t.phase==TouchPhase.Ended || t.phase==TouchPhase.Canceled)) {
+					// A cancelled touch drops the tile as an ended one does, freeing it for a new finger.
 					fingerId=-1;
 					touchOffset = Vector2.zero;
 

@@ -395,8 +395,14 @@ public class SightWords
                 return (AudioClip)Resources.Load("out");
             case Words.this_x:
                 return (AudioClip)Resources.Load("this");
-            case Words.ran:
+            case Words.long_x:
+                return (AudioClip)Resources.Load("long");
+            case Words.new_x:
                 return (AudioClip)Resources.Load("new");
+            case Words.try_x:
+                return (AudioClip)Resources.Load("try");
+            case Words.while_x:
+                return (AudioClip)Resources.Load("while");
             case Words.too:
                 return (AudioClip)Resources.Load("to");
             case Words.their:

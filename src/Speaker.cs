@@ -21,7 +21,7 @@ public class Speaker : MonoBehaviour {
 		switch(position) {
 			case Position.topLeft:
 				// Viewport z of 10 puts the button 10 units in front of the main camera.
-				transform.position= Camera.main.ViewportToWorldPoint(new Vector3(0.85f, 0.9f, 10));
+				transform.position= Camera.main.ViewportToWorldPoint(new Vector3(0.15f, 0.9f, 10));
 				break;
 			case Position.bottomRight:
 				transform.position = Camera.main.ViewportToWorldPoint(new Vector3(0.95f, 0.07f, 10));

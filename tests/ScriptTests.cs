@@ -188,12 +188,15 @@ public class ScriptTests : GameTest
 		Host.Run(0.2f);
 		Assert.True(tile.guiText.color.a > 0.9f && face.color.a > 0.45f);
 		Printed();
+		// Placed as a board places it, the tile pulses where it stands and ends at its own size.
+		tile.SetTileRect(new Rect(10, 20, 128, 128));
 		tile.StartCoroutine(tile.ExpandContract(0.5f, 1));
 		Assert.Equal("sound: A", Printed().Trim());
 		Host.Run(0.5f);
 		Assert.True(tile.guiText.fontSize > 150 && face.pixelInset.width > 150);
 		Host.Run(0.6f);
 		Assert.Equal(108, tile.guiText.fontSize);
+		Assert.Equal(new Rect(10, 20, 128, 128), face.pixelInset);
 	}
 
 	[Fact]
@@ -280,8 +283,8 @@ public class ScriptTests : GameTest
 		Assert.Equal(new[] { "do", "I", "while", "went" }, new[] { Words.do_x, Words.i, Words.while_x, Words.went }.Select(SightWords.GetValue));
 		Assert.Equal(new[] { "for", "two", "two", "there", "silent", "ran" },
 			new[] { "four", "two", "too", "their", "each", "ran" }.Select(w => SightWords.GetSound(w).name));
-		Assert.Equal(new[] { "to", "silent", "silent", "do", "went" },
-			new[] { Words.too, Words.each, Words.if_x, Words.do_x, Words.went }.Select(w => new SightWords().GetSound(w).name));
+		Assert.Equal(new[] { "to", "silent", "silent", "do", "went", "ran" },
+			new[] { Words.too, Words.each, Words.if_x, Words.do_x, Words.went, Words.ran }.Select(w => new SightWords().GetSound(w).name));
 	}
 
 	[Fact]
@@ -375,8 +378,8 @@ public class ScriptTests : GameTest
 		HintButton.OnHint += give;
 		Host.Frame();
 		Assert.False(toggle.toggleOn.activeSelf);
-		// The speaker in its corner, the speaker button at the bottom right, the toggle in the middle.
-		Program.Tap(870, 691);
+		// The speaker in its top-left corner, the speaker button at the bottom right, the toggle in the middle.
+		Program.Tap(154, 691);
 		Program.Tap(973, 54);
 		Program.Tap(512, 384);
 		Assert.True(toggle.toggleOn.activeSelf);
