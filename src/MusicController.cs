@@ -81,9 +81,8 @@ public class MusicController : MonoBehaviour {
 		if (!musicOn) {
 			GameObject.FindGameObjectWithTag("music").GetComponent<AudioSource>().Stop ();
 		} 
-		// Here pos is read as viewport coordinates, while in grid mode Start treats it as a world
-		// point.
-		transform.position = cam.ViewportToWorldPoint(new Vector3(pos.x,pos.y,pos.z));
+		// As in Start: in grid mode pos is already a world point, else it is in viewport coordinates.
+		transform.position = gridScreen ? pos : cam.ViewportToWorldPoint(new Vector3(pos.x,pos.y,pos.z));
 
 	}
 

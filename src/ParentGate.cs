@@ -251,6 +251,9 @@ public class ParentGate : MonoBehaviour {
 				this.selection1 = num;
 			} else if (selection2 == -1) {
 				this.selection2 = num;
+			} else {
+				// Both picks are already in: the answer stands, so a further tap changes nothing.
+				return;
 			}
 		}
 

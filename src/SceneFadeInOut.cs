@@ -20,8 +20,8 @@ public class SceneFadeInOut : MonoBehaviour
 	public static event Fading OnFading;
 
 	void Awake() {
-		// The first instance is kept across loads; later copies remove only this component, not
-		// their GameObject.
+		// The first instance is kept across loads; later copies remove their whole GameObject, so
+		// no second overlay stays on screen.
 		if(fader == null) {
 			fader = this;
 			DontDestroyOnLoad (this);
@@ -31,7 +31,7 @@ public class SceneFadeInOut : MonoBehaviour
 			transform.position = pos;
 
 		} else {
-			Destroy (this);
+			Destroy (gameObject);
 		}
 
 	}

@@ -116,6 +116,10 @@ public class MenuTests : GameTest
 			TapAt(shape);
 		Host.Frame();
 		Assert.Equal("correct", Boxed());
+		// A shape tapped again while the fade runs starts no second fade.
+		Host.Run(0.3f);
+		TapAt(Shapes(true)[0]);
+		Assert.True(SceneFadeInOut.fader.guiTexture.color.a > 0.4f);
 		Printed();
 		Host.Run(2);
 		Assert.Equal("MainMenu", Application.loadedLevelName);

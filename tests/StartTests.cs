@@ -19,5 +19,10 @@ public class StartTests : GameTest
 		Program.Tap(717, 38);
 		Host.Run(1);
 		Assert.Equal("Map_02_Crematoria", Application.loadedLevelName);
+		// Splash again: its second fader goes whole, and only the first overlay stays.
+		Application.LoadLevel("Splash");
+		Host.Frame();
+		Host.Frame();
+		Assert.Single(Object.FindObjectsOfType<GUITexture>());
 	}
 }
