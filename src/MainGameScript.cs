@@ -190,6 +190,10 @@ public class MainGameScript : MonoBehaviour {
 				grid[i][j].GetComponent<DynamicText>().color.a = 1;
 			}
 		}
+		for (int i = 0; i < wordDisplayList.Length; i++)
+		{
+			wordDisplayList[i].GetComponent<DynamicText>().color.a = 1;
+		}
 	}
 	
 	/// <summary>
@@ -521,6 +525,8 @@ public class MainGameScript : MonoBehaviour {
 			// wordDisplayList.
 			solved = new VectorLine[wordDisplayList.Length];
 		}
+		// The array is reused by the next puzzle, so the previous puzzle's line goes first.
+		VectorLine.Destroy(ref solved[index]);
 		solved[index] = new VectorLine("Rounded", ansPoints, lineMaterial, 200);
 		solved[index].SetWidths(new float[] { 170 * ScaleUtils.getScale(gridCamera) });
 		
@@ -828,6 +834,7 @@ public class MainGameScript : MonoBehaviour {
                         {
                             lines = new VectorLine[wordList.Length];
                         }
+                        VectorLine.Destroy(ref lines[i]);
                         lines[i] = new VectorLine("line", list, lineMaterial, 14 * ScaleUtils.getScale(gridCamera));
                         lines[i].SetWidths(new float[] { 14 * ScaleUtils.getScale(gridCamera) });
                         Color usedColor = textColor;
